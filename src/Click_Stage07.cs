@@ -382,9 +382,9 @@ public class Click_Stage07 : MonoBehaviour
 	
 	public virtual IEnumerator DOOR2()
 	{
-		// Runs only with slots 2 and 1 worn and slot 0 not worn. Otherwise it ends at once, after
+		// Runs only with slot 2 worn and neither slot 1 nor slot 0. Otherwise it ends at once, after
 		// the caller has already called CHARASTOP.
-		if(js.equipitem[2] == true && js.equipitem[1] == true && js.equipitem[0] == false)
+		if(js.equipitem[2] == true && js.equipitem[1] == false && js.equipitem[0] == false)
 		{
 			door2.SetActive(false);
 			flame02.SetActive(true);

@@ -950,38 +950,36 @@ public class Click_Stage10a : MonoBehaviour {
 			picturesprite_chara.spriteName="chara_taromaru00";
 			speaktext.text="[ffff00]タロウマル\n[ffffff]「ああ…うん\n　あれの起動後に異変が起こったし\n　テレビ画面に指示が出たしそうだろうね」";
 		}
-		// This block tests the same value as the one above, so at step 12 both run in order and
-		// this text is the one left showing.
-		if(val6==12){
+		if(val6==13){
 			BGMplay(0);
 			itempic.SetActive(false);
 			miko.animation.CrossFade("chara_miko@speak",0.3f);
 			speaktext.text="[ffff00]ミコ\n[ffffff]「それでもってゲームを起動…\n　スイッチを入れたのは」";
 		}
-		if(val6==13){
+		if(val6==14){
 			BGMplay(0);
 			charapic.SetActive(true);
 			miko.animation.CrossFade("chara_miko@idel",0.3f);
 			picturesprite_chara.spriteName="chara_runaru00";
 			speaktext.text="[ffff00]ルナール先輩\n[ffffff]「そうか…\n　そういえばミコちゃんだったね\n　特別な力もその時にもらってるし」";
 		}
-		if(val6==14){
+		if(val6==15){
 			BGMplay(0);
 			picturesprite_chara.spriteName="chara_miwa00";
 			speaktext.text="[ffff00]ミワさん\n[ffffff]「ふむふむ…なるほど\n　あのゲーム機が呪いの媒体でしたか\n　でミコさんは知らずに発動させたと…」";
 		}
-		if(val6==15){
+		if(val6==16){
 			BGMplay(0);
 			picturesprite_chara.spriteName="chara_homare00";
 			speaktext.text="[ffff00]ホマレ副会長\n[ffffff]「しかしそんな物騒なものが\n　なんで部室にあるのかね…？」";
 		}
-		if(val6==16){
+		if(val6==17){
 			BGMplay(0);
 			charapic.SetActive(false);
 			miko.animation.CrossFade("chara_miko@speak",0.3f);
 			speaktext.text="[ffff00]ミコ\n[ffffff]「それ実は私の家から持ってきたのよ\n　引っ越しの際に奥から出てきたから\n　誰かと遊べないかな…と思って」";
 		}
-		if(val6==17){
+		if(val6==18){
 			BGMplay(0);
 			charapic.SetActive(true);
 			charapic_face.SetActive(true);
@@ -992,37 +990,37 @@ public class Click_Stage10a : MonoBehaviour {
 			picturesprite_chara_face.spriteName="chara_miwa03";
 			speaktext.text="[ffff00]ミワさん\n[ffffff]「そのゲーム機にこめられた\n　何か強い思いのようなものを感じます」";
 		}
-		if(val6==18){
+		if(val6==19){
 			BGMplay(0);
 			charapic_face.SetActive(false);
 			speaktext.text="[ffff00]ミワさん\n[ffffff]「それがミコさんの人と遊びたいという\n　思いと共鳴してしまって呪いという\n　形で表れてしまったのかと…」";
 		}
-		if(val6==19){
+		if(val6==20){
 			BGMplay(0);
 			charapic.SetActive(false);
 			miko.animation.CrossFade("chara_miko@tere",0.3f);
 			speaktext.text="[ffff00]ミコ\n[ffffff]「その…なんかごめん…\n　私…」";
 		}
-		if(val6==20){
+		if(val6==21){
 			BGMplay(0);
 			charapic.SetActive(true);
 			miko.animation.CrossFade("chara_miko@idel",0.3f);
 			picturesprite_chara.spriteName="chara_miwa00";
 			speaktext.text="[ffff00]ミワさん\n[ffffff]「いやミコさんは悪くないです」";
 		}
-		if(val6==21){
+		if(val6==22){
 			BGMplay(0);
 			picturesprite_chara.spriteName="chara_taromaru00";
 			speaktext.text="[ffff00]タロウマル\n[ffffff]「そうだよ！それに無事解決できたし\n　ちゃんと言ってくれてありがとう」";
 		}
-		if(val6==22){
+		if(val6==23){
 			BGMplay(0);
 			picturesprite_chara.spriteName="chara_bucyo00";
 			speaktext.text="[ffff00]サギヤマ部長\n[ffffff]「さて無意識とはいえ\n　真犯人を指名できたわけになるんかな\n　これで出られるんやろか…？」";
 		}
-		if(val6==23){
+		if(val6==24){
 			BGMplay(0);
-			// Camera2 was turned on at step 17 of this sequence.
+			// Camera2 was turned on at step 18 of this sequence.
 			camera2.SetActive(false);camera0.SetActive(true);
 
 			charapic.SetActive(false);
@@ -1031,7 +1029,7 @@ public class Click_Stage10a : MonoBehaviour {
 		}
 		// Clear sequence. Clip 0 plays, the speech box hides, and the fade starts. After 0.6
 		// seconds the clear screen and clip 1 appear.
-		if(val6==24){
+		if(val6==25){
 			BGMplay(0);
 			speak.SetActive(false);
 			ef2=(TweenAlpha)fadein.GetComponent(typeof(TweenAlpha));
