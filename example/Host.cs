@@ -72,6 +72,7 @@ public class Host
         {
             flag.SetValue(null, 0);
         }
+        Look();
     }
 
     public bool quit

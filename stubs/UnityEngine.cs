@@ -304,7 +304,7 @@ namespace UnityEngine
         {
             if (gameObject.activeSelf && enabled)
             {
-                Engine.said.Add(name + " plays " + (clip ? clip.name : "nothing") + (mute ? " (muted)" : ""));
+                Engine.said.Add(name + " plays" + (clip ? " " + clip.name : "") + (mute ? " (muted)" : ""));
             }
         }
 
