@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -34,5 +35,31 @@ public class Play
     public string Text(string name = "speaktext")
     {
         return host.Get<UILabel>(name).text;
+    }
+
+    public Game_item Items
+    {
+        get { return host.items; }
+    }
+
+    /// <summary>
+    /// Whether the touch stick of the scene still moves the player.
+    /// </summary>
+    public bool Stick
+    {
+        get { return host.Get<puniCon>("UIcamera2").enabled; }
+    }
+
+    public static string[] Times(int count, params string[] lines)
+    {
+        return Enumerable.Repeat(lines, count).SelectMany(l => l).ToArray();
+    }
+
+    /// <summary>
+    /// Every StageSaveFlag value, for comparing the saved progress before and after.
+    /// </summary>
+    public static string Flags()
+    {
+        return string.Join(",", typeof(StageSaveFlag).GetFields(BindingFlags.Public | BindingFlags.Static).Select(f => f.Name + "=" + f.GetValue(null)));
     }
 }
