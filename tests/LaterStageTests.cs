@@ -30,8 +30,7 @@ public class Stage06aTests
         play.Do("wait 0.02");
         Assert.True(play.Shown("speak_end"));
         play.Do("press END", "wait 2");
-        Assert.Equal(1, StageSaveFlag.stage06Aend);
-        Assert.Equal("stageselect", play.host.level);
+        play.Cleared(StageSaveFlag.stage06Aend);
     }
 }
 
@@ -122,8 +121,7 @@ public class Stage08Tests
         Assert.True(play.Items.gameflag[1] && play.Shown("locker2"));
         Assert.False(play.Shown("door"));
         play.Do("press SpeakFalse", "enter chara_miko", "wait 2");
-        Assert.Equal(1, StageSaveFlag.stage09);
-        Assert.Equal("stageselect", play.host.level);
+        play.Cleared(StageSaveFlag.stage09);
     }
 
     [Fact]
@@ -150,8 +148,7 @@ public class Stage08aTests
         play.Do("press SpeakFalse", "click bord_stu");
         Assert.True(play.Shown("speak_end"));
         play.Do("press END", "wait 2");
-        Assert.Equal(1, StageSaveFlag.stage08Aend);
-        Assert.Equal("stageselect", play.host.level);
+        play.Cleared(StageSaveFlag.stage08Aend);
     }
 
     [Fact]
@@ -178,22 +175,7 @@ public class Stage10aTests
         return play;
     }
 
-    [Fact]
-    public void AWrongCulpritEndsTheGame()
-    {
-        Play play = ToTheFirstAccusation();
-        play.Do("press select_taro");
-        Assert.True(play.Shown("sel_taro"));
-        play.Do(Play.Times(7, "press speak_taro"));
-        play.Do("wait 0.8");
-        Assert.True(play.Shown("gameend"));
-        play.Do("wait 2");
-        Assert.Equal("stageselect", play.host.level);
-        Assert.Equal(0, StageSaveFlag.stage10Aend);
-    }
-
-    [Fact]
-    public void TheRightCulpritsClearWithEveryLineShownOnce()
+    static Play ToTheFinalAccusation()
     {
         Play play = ToTheFirstAccusation();
         play.Do("press select_runaru");
@@ -202,6 +184,23 @@ public class Stage10aTests
         Assert.True(play.Shown("select02"));
         play.Do(Play.Times(10, "press speaknext3"));
         Assert.True(play.Shown("select06"));
+        return play;
+    }
+
+    [Fact]
+    public void AWrongCulpritEndsTheGame()
+    {
+        Play play = ToTheFirstAccusation();
+        play.Do("press select_taro");
+        Assert.True(play.Shown("sel_taro"));
+        play.Do(Play.Times(7, "press speak_taro"));
+        EndsTheGame(play, "0.8", "2");
+    }
+
+    [Fact]
+    public void TheRightCulpritsClearWithEveryLineShownOnce()
+    {
+        Play play = ToTheFinalAccusation();
         play.Do("press select_miko");
         string[] lines = Enumerable.Range(0, 24).Select(i => { play.Do("press speak_miko"); return play.Text(); }).ToArray();
         Assert.Equal(24, lines.Distinct().Count());
@@ -221,21 +220,22 @@ public class Stage10aTests
     {
         Play play = ToTheFirstAccusation();
         play.Do(Play.Times(5, "press gameover"));
-        play.Do("wait 2.8");
-        Assert.Equal("stageselect", play.host.level);
-        play = ToTheFirstAccusation();
-        play.Do("press select_runaru");
-        play.Do(Play.Times(17, "press speak_runaru"));
-        play.Do(Play.Times(7, "press speaknext2"));
-        play.Do(Play.Times(10, "press speaknext3"));
+        EndsTheGame(play, "0.8", "2");
+        play = ToTheFinalAccusation();
         play.Do("press select_runaru2");
         Assert.True(play.Shown("sel_runaru2"));
         play.Do("press NO");
         Assert.False(play.Shown("sel_runaru2"));
         play.Do(Play.Times(6, "press speak_runaru2"));
-        play.Do("wait 0.6");
+        EndsTheGame(play, "0.6", "1.4");
+    }
+
+    // The wrong answer's last line fades to the game-over screen, then to stage select, no clear.
+    static void EndsTheGame(Play play, string untilGameOver, string untilStageSelect)
+    {
+        play.Do("wait " + untilGameOver);
         Assert.True(play.Shown("gameend"));
-        play.Do("wait 1.4");
+        play.Do("wait " + untilStageSelect);
         Assert.Equal("stageselect", play.host.level);
         Assert.Equal(0, StageSaveFlag.stage10Aend);
     }

@@ -37,6 +37,15 @@ public class Play
         return host.Get<UILabel>(name).text;
     }
 
+    /// <summary>
+    /// The stage was cleared: its flag is saved and stage select is back.
+    /// </summary>
+    public void Cleared(int flag)
+    {
+        Assert.Equal(1, flag);
+        Assert.Equal("stageselect", host.level);
+    }
+
     public Game_item Items
     {
         get { return host.items; }

@@ -86,8 +86,7 @@ public class ScenarioTests
         play.Do(Play.Times(19, "press speaknext2"));
         Assert.Equal(0, StageSaveFlag.stage04if);
         play.Do("press speaknext2");
-        Assert.Equal(1, StageSaveFlag.stage04if);
-        Assert.Equal("stageselect", play.host.level);
+        play.Cleared(StageSaveFlag.stage04if);
         play.Do("flag stage04if 0", "scene SS_03i", "press stageselect");
         Assert.Equal(1, StageSaveFlag.stage04if);
     }

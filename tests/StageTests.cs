@@ -120,8 +120,7 @@ public class Stage04Tests
         play.Do("press SpeakFalse", "click obj_kyatatu2");
         play.Do(Play.Times(5, "press speaknext3"));
         play.Do("wait 2");
-        Assert.Equal(1, StageSaveFlag.stage05);
-        Assert.Equal("stageselect", play.host.level);
+        play.Cleared(StageSaveFlag.stage05);
     }
 
     [Fact]
@@ -160,8 +159,7 @@ public class Stage04aTests
         play.Do("press SpeakFalse", "click END");
         Assert.True(play.Shown("speak_end"));
         play.Do("press END", "wait 2");
-        Assert.Equal(1, StageSaveFlag.stage04Aend);
-        Assert.Equal("stageselect", play.host.level);
+        play.Cleared(StageSaveFlag.stage04Aend);
     }
 }
 
@@ -181,8 +179,7 @@ public class Stage05Tests
         Assert.True(play.Items.item[4]);
         play.Do(Play.Times(7, "press speaknext"));
         play.Do("wait 2");
-        Assert.Equal(1, StageSaveFlag.stage06);
-        Assert.Equal("stageselect", play.host.level);
+        play.Cleared(StageSaveFlag.stage06);
     }
 
     [Fact]

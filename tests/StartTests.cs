@@ -14,8 +14,7 @@ public class StartTests
         Assert.Contains("  +0.02s next01off hidden", said);
         Assert.Contains("  +0.02s simbol animation simbol_close", said);
         Assert.Contains(said, line => line.EndsWith("stageclear shown"));
-        Assert.Equal(1, StageSaveFlag.stage02);
-        Assert.Equal("stageselect", play.host.level);
+        play.Cleared(StageSaveFlag.stage02);
         Assert.True(play.Shown("stageicon_02"));
     }
 }
