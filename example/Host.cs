@@ -122,11 +122,7 @@ public class Host
         {
             Do(words, rest);
         }
-        catch (FormatException)
-        {
-            Say("cannot read \"" + command + "\"");
-        }
-        catch (IndexOutOfRangeException)
+        catch (Exception e) when (e is FormatException || e is IndexOutOfRangeException || e is ArgumentException)
         {
             Say("cannot read \"" + command + "\"");
         }
@@ -163,7 +159,7 @@ public class Host
                 Set(words[1], int.Parse(words[2], CultureInfo.InvariantCulture), bool.Parse(words[3]));
                 break;
             case "flag":
-                typeof(StageSaveFlag).GetField(words[1]).SetValue(null, int.Parse(words[2], CultureInfo.InvariantCulture));
+                Field(typeof(StageSaveFlag), words[1]).SetValue(null, int.Parse(words[2], CultureInfo.InvariantCulture));
                 break;
             case "move":
                 SceneObject(words[1]).transform.position = new Vector3(Number(words[2]), Number(words[3]), Number(words[4]));
@@ -275,7 +271,7 @@ public class Host
             Say("this scene has no Game_item");
             return;
         }
-        ((bool[])typeof(Game_item).GetField(array).GetValue(items))[index] = value;
+        ((bool[])Field(typeof(Game_item), array).GetValue(items))[index] = value;
     }
 
     void Wait(float seconds)
@@ -583,6 +579,16 @@ public class Host
             ids[part] = id = ids.Count;
         }
         return id.ToString(CultureInfo.InvariantCulture);
+    }
+
+    static FieldInfo Field(Type type, string name)
+    {
+        FieldInfo field = type.GetField(name);
+        if (field == null)
+        {
+            throw new ArgumentException(type.Name + " has no " + name);
+        }
+        return field;
     }
 
     static string Quote(string text)

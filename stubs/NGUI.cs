@@ -28,7 +28,6 @@ public class UITweener : MonoBehaviour
     public void Play(bool forward)
     {
         this.forward = forward;
-        enabled = true;
     }
 }
 

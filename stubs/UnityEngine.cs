@@ -282,8 +282,7 @@ namespace UnityEngine
         /// </summary>
         public Material material
         {
-            get { return own ?? (own = new Material { name = name }); }
-            set { own = value; }
+            get { return own ?? (own = new Material()); }
         }
     }
 
@@ -368,8 +367,6 @@ namespace UnityEngine
     public struct RaycastHit
     {
         public Collider collider { get; internal set; }
-
-        public float distance { get; internal set; }
     }
 
     public static class Physics
@@ -394,7 +391,6 @@ namespace UnityEngine
                     {
                         nearest = entry;
                         hitInfo.collider = box;
-                        hitInfo.distance = entry;
                     }
                 }
             }
