@@ -68,6 +68,14 @@ public class Host
     {
         Engine.Reset();
         Engine.levelBuilder = Build;
+        // The first SetActive on an untouched object is told either way: how the scene had it is unknown.
+        Engine.activeSet = o =>
+        {
+            if (untouched.Remove(o))
+            {
+                told[Id(o.transform) + "/active"] = "unknown";
+            }
+        };
         foreach (FieldInfo flag in typeof(StageSaveFlag).GetFields(BindingFlags.Public | BindingFlags.Static))
         {
             flag.SetValue(null, 0);
@@ -110,7 +118,8 @@ public class Host
     {
         output.Clear();
         int comment = line.IndexOf('#');
-        string command = (comment < 0 ? line : line.Substring(0, comment)).Trim();
+        string text = comment < 0 ? line : line.Substring(0, comment);
+        string command = text.Trim();
         if (command.Length == 0)
         {
             return new List<string>();
@@ -120,7 +129,7 @@ public class Host
         string rest = command.Substring(words[0].Length).Trim();
         try
         {
-            Do(words, rest);
+            Do(words, rest, text);
         }
         catch (Exception e) when (e is FormatException || e is IndexOutOfRangeException || e is ArgumentException)
         {
@@ -130,7 +139,7 @@ public class Host
         return new List<string>(output);
     }
 
-    void Do(string[] words, string rest)
+    void Do(string[] words, string rest, string text)
     {
         switch (words[0])
         {
@@ -148,7 +157,9 @@ public class Host
                 Press(rest);
                 break;
             case "type":
-                Write(words[1], rest.Substring(words[1].Length).Trim());
+                // The text after "type INPUT " as written, up to a comment.
+                string typed = text.Substring(text.IndexOf(words[1], text.IndexOf("type", StringComparison.Ordinal) + 4, StringComparison.Ordinal) + words[1].Length);
+                Write(words[1], typed.Length > 0 ? typed.Substring(1) : typed);
                 break;
             case "enter":
             case "stay":
@@ -249,7 +260,6 @@ public class Host
     void Trigger(string kind, string name, string script)
     {
         string message = kind == "enter" ? "OnTriggerEnter" : kind == "stay" ? "OnTriggerStay" : "OnTriggerExit";
-        Collider other = Room(name).GetComponent<Collider>();
         List<MonoBehaviour> targets = Scripts().FindAll(s => s.gameObject.activeSelf && s.enabled
             && (script == null || s.GetType().Name == script) && Engine.Handles(s, message));
         if (targets.Count == 0)
@@ -257,6 +267,7 @@ public class Host
             Say("no trigger here takes " + name);
             return;
         }
+        Collider other = Room(name).GetComponent<Collider>();
         foreach (MonoBehaviour target in targets)
         {
             Engine.Send(target, message, other);
@@ -332,8 +343,9 @@ public class Host
 
     /// <summary>
     /// Each public field that the script leaves null gets the scene object named like the field,
-    /// with the component the field wants; an AudioClip array gets ten blank clips and a Texture a
-    /// blank texture named like the field.
+    /// with the component the field wants (a BGMBOX's AudioSource is on its own object); an
+    /// AudioClip array gets ten blank clips and a Texture a blank texture named like the field.
+    /// Game_item fields are left to the scripts' Start.
     /// </summary>
     void Wire(MonoBehaviour script)
     {
@@ -349,7 +361,7 @@ public class Host
                 }
                 field.SetValue(script, clips);
             }
-            else if (kind.IsValueType || field.GetValue(script) != null)
+            else if (kind.IsValueType || kind == typeof(Game_item) || field.GetValue(script) != null)
             {
                 continue;
             }
@@ -361,9 +373,9 @@ public class Host
             {
                 field.SetValue(script, SceneObject(field.Name));
             }
-            else if (kind == typeof(Game_item))
+            else if (script is BGMBOX && kind == typeof(AudioSource))
             {
-                field.SetValue(script, SceneObject("aa").GetComponent<Game_item>());
+                field.SetValue(script, script.gameObject.AddComponent<AudioSource>());
             }
             else if (typeof(Component).IsAssignableFrom(kind))
             {
@@ -372,7 +384,6 @@ public class Host
                 {
                     holder.AddComponent(kind);
                     holder.SetActive(true);
-                    untouched.Remove(holder);
                 }
                 field.SetValue(script, holder.GetComponent(kind));
             }
@@ -381,9 +392,10 @@ public class Host
 
     /// <summary>
     /// The scene's object of that name, made when it has none. A bare object starts hidden, as a
-    /// scene's panels and locked icons do; aa carries the Game_item, fadein a TweenAlpha, UIcamera
-    /// and UIcamera2 the level's touch stick, and clickstop, the panel that stops room taps while
-    /// a dialogue is open, a collider over the whole screen in front of the room.
+    /// scene's panels and locked icons do, and so do fadein with its TweenAlpha and clickstop, the
+    /// panel that stops room taps while a dialogue is open, with a collider over the whole screen
+    /// in front of the room; objEF, the effect that TAP copies, starts shown; aa carries the
+    /// Game_item, UIcamera and UIcamera2 the level's touch stick.
     /// </summary>
     GameObject SceneObject(string name)
     {
@@ -398,16 +410,16 @@ public class Host
         {
             made.AddComponent<Game_item>();
         }
-        else if (name == "fadein")
-        {
-            made.AddComponent<TweenAlpha>();
-        }
         else if (name == "UIcamera" || name == "UIcamera2")
         {
             made.AddComponent(sticks.TryGetValue(Engine.loadedLevel ?? "", out stick) ? stick : typeof(puniCon));
         }
-        else
+        else if (name != "objEF")
         {
+            if (name == "fadein")
+            {
+                made.AddComponent<TweenAlpha>();
+            }
             if (name == "clickstop")
             {
                 Collider screen = made.AddComponent<Collider>();
@@ -478,7 +490,6 @@ public class Host
             if (changed)
             {
                 Say(now.Value.Key + now.Value.Value);
-                untouched.RemoveWhere(o => now.Key == Id(o.transform) + "/active");
             }
         }
         Look();

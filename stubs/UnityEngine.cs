@@ -76,12 +76,7 @@ namespace UnityEngine
 
         public static void DontDestroyOnLoad(Object target)
         {
-            GameObject kept = target as GameObject;
-            if (!kept)
-            {
-                kept = ((Component)target).gameObject;
-            }
-            kept.keptOnLoad = true;
+            ((GameObject)target).keptOnLoad = true;
         }
     }
 
@@ -108,6 +103,10 @@ namespace UnityEngine
         public void SetActive(bool value)
         {
             active = value;
+            if (Engine.activeSet != null)
+            {
+                Engine.activeSet(this);
+            }
         }
 
         public Transform transform
@@ -149,7 +148,8 @@ namespace UnityEngine
         }
 
         /// <summary>
-        /// Unity 4's shortcut: the object's Animation, added where it has none.
+        /// Unity 4's shortcut to the object's Animation. Unity gives null where it has none; this
+        /// stand-in adds one, so that a scene object needs no setup for it.
         /// </summary>
         public Animation animation
         {
@@ -169,7 +169,6 @@ namespace UnityEngine
         public override string name
         {
             get { return gameObject.name; }
-            set { gameObject.name = value; }
         }
 
         public Transform transform
@@ -177,7 +176,8 @@ namespace UnityEngine
             get { return gameObject.transform; }
         }
 
-        // Unity 4's shortcuts to the object's component of each kind, added where it has none.
+        // Unity 4's shortcuts to the object's component of each kind. Unity gives null where it has
+        // none; this stand-in adds one, so that a scene object needs no setup for them.
         public Rigidbody rigidbody
         {
             get { return gameObject.Own<Rigidbody>(); }
@@ -202,29 +202,29 @@ namespace UnityEngine
         }
     }
 
-    public class Behaviour : Component
+    public class MonoBehaviour : Component
     {
         public bool enabled { get; set; } = true;
-    }
 
-    public class MonoBehaviour : Behaviour
-    {
+        /// <summary>
+        /// Unity's console line, told as "print TEXT".
+        /// </summary>
         public static void print(object message)
         {
-            Engine.log.Add(Convert.ToString(message, CultureInfo.InvariantCulture));
+            Engine.said.Add("print " + Convert.ToString(message, CultureInfo.InvariantCulture));
         }
 
         /// <summary>
         /// Runs the routine up to its first yield at once; the engine's frames resume it.
         /// </summary>
-        public Coroutine StartCoroutine(IEnumerator routine)
+        public void StartCoroutine(IEnumerator routine)
         {
-            return Engine.Run(this, routine);
+            Engine.Run(this, routine);
         }
 
-        public Coroutine StartCoroutine(string methodName)
+        public void StartCoroutine(string methodName)
         {
-            return Engine.Run(this, (IEnumerator)Engine.Call(this, methodName, new object[0]));
+            Engine.Run(this, (IEnumerator)Engine.Call(this, methodName, new object[0]));
         }
     }
 
@@ -235,7 +235,7 @@ namespace UnityEngine
         public Quaternion rotation { get; set; } = Quaternion.identity;
     }
 
-    public class Animation : Behaviour
+    public class Animation : Component
     {
         /// <summary>
         /// The clip that the last CrossFade blended to.
@@ -251,12 +251,12 @@ namespace UnityEngine
     [Flags]
     public enum RigidbodyConstraints
     {
-        FreezePositionX = 2,
-        FreezePositionY = 4,
-        FreezePositionZ = 8,
-        FreezeRotationX = 16,
-        FreezeRotationY = 32,
-        FreezeRotationZ = 64
+        FreezePositionX = 1,
+        FreezePositionY = 2,
+        FreezePositionZ = 4,
+        FreezeRotationX = 8,
+        FreezeRotationY = 16,
+        FreezeRotationZ = 32
     }
 
     public class Rigidbody : Component
@@ -290,18 +290,18 @@ namespace UnityEngine
     {
     }
 
-    public class AudioSource : Behaviour
+    public class AudioSource : Component
     {
         public AudioClip clip { get; set; }
 
         public bool mute { get; set; }
 
         /// <summary>
-        /// Like Unity, a source whose object is inactive or that is disabled does not play.
+        /// Like Unity, a source whose object is inactive does not play.
         /// </summary>
         public void Play()
         {
-            if (gameObject.activeSelf && enabled)
+            if (gameObject.activeSelf)
             {
                 Engine.said.Add(name + " plays" + (clip ? " " + clip.name : "") + (mute ? " (muted)" : ""));
             }
@@ -326,7 +326,7 @@ namespace UnityEngine
     /// <summary>
     /// An orthographic camera that looks along +z, one screen pixel to one world unit.
     /// </summary>
-    public class Camera : Behaviour
+    public class Camera : Component
     {
         /// <summary>
         /// The camera of the active object named "Main Camera", Unity's default main camera.
@@ -353,15 +353,15 @@ namespace UnityEngine
 
     public struct Ray
     {
-        public Ray(Vector3 origin, Vector3 direction)
+        internal Ray(Vector3 origin, Vector3 direction)
         {
             this.origin = origin;
             this.direction = direction;
         }
 
-        public Vector3 origin { get; }
+        internal Vector3 origin { get; }
 
-        public Vector3 direction { get; }
+        internal Vector3 direction { get; }
     }
 
     public struct RaycastHit
@@ -476,16 +476,15 @@ namespace UnityEngine
 
     public enum RuntimePlatform
     {
-        WindowsEditor = 7,
-        IPhonePlayer = 8,
-        Android = 11
+        WindowsEditor,
+        Android
     }
 
     public enum KeyCode
     {
-        Escape = 27,
-        Home = 278,
-        Menu = 319
+        Escape,
+        Home,
+        Menu
     }
 
     public static class Application
@@ -495,7 +494,10 @@ namespace UnityEngine
             get { return Engine.platform; }
         }
 
-        public static int targetFrameRate { get; set; }
+        /// <summary>
+        /// The frames a second that the engine's loop runs; 60 until a script sets it.
+        /// </summary>
+        public static int targetFrameRate { get; set; } = 60;
 
         /// <summary>
         /// The level replaces the scene at the end of the current frame.
@@ -571,11 +573,7 @@ namespace UnityEngine
         }
     }
 
-    public class YieldInstruction
-    {
-    }
-
-    public sealed class WaitForSeconds : YieldInstruction
+    public sealed class WaitForSeconds
     {
         internal readonly float seconds;
 
@@ -585,7 +583,7 @@ namespace UnityEngine
         }
     }
 
-    public sealed class Coroutine : YieldInstruction
+    internal sealed class Coroutine
     {
         internal MonoBehaviour owner;
 
@@ -602,7 +600,13 @@ namespace UnityEngine
     /// </summary>
     public static class Engine
     {
-        public const double frameTime = 1.0 / 60;
+        /// <summary>
+        /// The time that one frame takes, as Application.targetFrameRate asks.
+        /// </summary>
+        public static double frameTime
+        {
+            get { return 1.0 / Application.targetFrameRate; }
+        }
 
         /// <summary>
         /// Every live object, in the order it was made.
@@ -613,11 +617,6 @@ namespace UnityEngine
         /// What a player saw or heard happen, in order, for the host to read and clear.
         /// </summary>
         public static readonly List<string> said = new List<string>();
-
-        /// <summary>
-        /// What the scripts printed to the console.
-        /// </summary>
-        public static readonly List<string> log = new List<string>();
 
         public static readonly HashSet<KeyCode> keys = new HashSet<KeyCode>();
 
@@ -638,9 +637,14 @@ namespace UnityEngine
         /// </summary>
         public static Action<string> levelBuilder;
 
+        /// <summary>
+        /// Hears each SetActive on an object, after it took effect; the host's part.
+        /// </summary>
+        public static Action<GameObject> activeSet;
+
         internal static string pendingLevel;
 
-        static int frames;
+        internal static double time;
 
         static readonly HashSet<MonoBehaviour> started = new HashSet<MonoBehaviour>();
 
@@ -650,16 +654,10 @@ namespace UnityEngine
 
         static readonly Dictionary<string, MethodInfo[]> methods = new Dictionary<string, MethodInfo[]>();
 
-        public static double time
-        {
-            get { return frames * frameTime; }
-        }
-
         public static void Reset()
         {
             objects.Clear();
             said.Clear();
-            log.Clear();
             keys.Clear();
             started.Clear();
             routines.Clear();
@@ -671,12 +669,13 @@ namespace UnityEngine
             platform = RuntimePlatform.WindowsEditor;
             quit = false;
             loadedLevel = pendingLevel = null;
-            frames = 0;
+            Application.targetFrameRate = 60;
+            time = 0;
         }
 
         public static void Frame()
         {
-            frames++;
+            time += frameTime;
             foreach (MonoBehaviour script in Scripts())
             {
                 if (!started.Contains(script) && Runs(script))

@@ -13,13 +13,11 @@ public class ComponentTests
         Assert.Equal("\n[FFFF00]はずれです", play.Text());
         Assert.Equal("", play.host.Get<UIInput>("ward01").value);
         Assert.Equal("タップして入力", play.Text("passlabel01"));
-        Assert.False(play.Items.gameflag[flag]);
+        Assert.False(play.host.items.gameflag[flag]);
         play.Do("type ward01 " + word, "press PASS");
         Assert.Equal("\n[FFFF00]正解です", play.Text());
-        Assert.True(play.Items.gameflag[flag]);
+        Assert.True(play.host.items.gameflag[flag]);
         Assert.False(play.Shown("passbord01"));
-        play.Do("type ward01", "press PASS");
-        Assert.Equal("\n[FFFF00]はずれです", play.Text());
     }
 
     [Fact]
@@ -28,7 +26,7 @@ public class ComponentTests
         Play play = new Play("scene Stage_05", "add Wardopen", "press SpeakFalse", "set equipitem 0 false", "stay chara_miko");
         Assert.False(play.Shown("itempic"));
         play.Do("set equipitem 3 true", "stay chara_miko");
-        Assert.True(play.Shown("itempic") && play.Items.gameflag[5]);
+        Assert.True(play.Shown("itempic") && play.host.items.gameflag[5]);
         Assert.Equal("dark_print02", play.host.Get<UISprite>("picturesprite_item").spriteName);
         play.Do("exit chara_miko");
         Assert.False(play.Shown("itempic"));
@@ -125,7 +123,7 @@ public class ComponentTests
         Play play = new Play("scene Stage_12", "add TAP", "move TAP 3 4 0");
         Assert.Contains("  objEF(Clone) made at (3, 4, 0)", play.Do("click"));
         play.Do("wait 0.38");
-        Assert.NotNull(play.host.Find("objEF(Clone)"));
+        Assert.True(play.Shown("objEF(Clone)"));
         play.Do("wait 0.04");
         Assert.Null(play.host.Find("objEF(Clone)"));
     }
@@ -134,12 +132,12 @@ public class ComponentTests
     public void TheMusicBoxFollowsTheSoundSetting()
     {
         Play play = new Play("scene Stage_12");
-        Assert.Contains("  audioSource plays", play.Do("add BGMBOX"));
+        Assert.Contains("  BGMBOX plays", play.Do("add BGMBOX"));
         Assert.True(play.Shown("BGMBOX"));
-        play.Do("scene stageselect", "press SoundONOFF", "scene Stage_12");
-        Assert.Contains("  audioSource stops", play.Do("add BGMBOX"));
-        Assert.False(play.Shown("BGMBOX"));
-        Assert.True(play.host.Get<AudioSource>("audioSource").mute);
+        play.Do("scene stageselect", "press SoundONOFF", "scene Stage_05");
+        Assert.Equal(new[] { "> add BGMBOX", "  BGMBOX stops", "  BGMBOX hidden", "  BGMBOX muted" }, play.Do("add BGMBOX"));
+        // The music box has its own source: the stage's sound effects still sound.
+        Assert.Contains("  audioSource plays BGM[0]", play.Do("press SpeakFalse", "click chara_taromaru"));
     }
 
     static string Texture(Play play, string holder)

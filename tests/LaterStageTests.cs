@@ -8,12 +8,12 @@ public class Stage06aTests
     public void DesksPickExactlyOneFlagAndOneOutfitAndTheNoDeskResets()
     {
         Play play = new Play("scene Stage_06a", "press SpeakFalse", "click desk02_cls", "click desk04_cls");
-        Assert.Equal(new[] { false, false, false, false, true, false }, play.Items.gameflag);
+        Assert.Equal(new[] { false, false, false, false, true, false }, play.host.items.gameflag);
         play.Do("click desk07_cls", "click desk09_cls");
-        Assert.Equal(new[] { false, false, false, false, true, false }, play.Items.equipitem.Take(6));
+        Assert.Equal(new[] { false, false, false, false, true, false }, play.host.items.equipitem.Take(6));
         play.Do("click desk_no_cls");
-        Assert.Equal(new[] { true, false, false, false, false, false }, play.Items.gameflag);
-        Assert.Equal(new[] { true, false, false, false, false, false }, play.Items.equipitem.Take(6));
+        Assert.Equal(new[] { true, false, false, false, false, false }, play.host.items.gameflag);
+        Assert.Equal(new[] { true, false, false, false, false, false }, play.host.items.equipitem.Take(6));
     }
 
     [Fact]
@@ -40,19 +40,19 @@ public class Stage07Tests
     public void TheBoxGivesTheNinjaOutfitAndTakesItBack()
     {
         Play play = new Play("scene Stage_07", "press SpeakFalse", "click obj_box");
-        Assert.True(play.Items.item[6] && play.Shown("gate") && play.Shown("locker3"));
+        Assert.True(play.host.items.item[6] && play.Shown("gate") && play.Shown("locker3"));
         play.Do("press SpeakFalse", "set equipitem 0 false", "set equipitem 7 true", "click obj_box");
-        Assert.False(play.Items.item[6] || play.Shown("gate") || play.Shown("locker3") || play.Items.equipitem[7]);
-        Assert.True(play.Items.equipitem[0]);
+        Assert.False(play.host.items.item[6] || play.Shown("gate") || play.Shown("locker3") || play.host.items.equipitem[7]);
+        Assert.True(play.host.items.equipitem[0]);
     }
 
     [Fact]
     public void TheTvPullsAndPutsBackTheCassette()
     {
         Play play = new Play("scene Stage_07", "press SpeakFalse", "click tv01");
-        Assert.True(play.Items.gameflag[1] && play.Shown("locker2"));
+        Assert.True(play.host.items.gameflag[1] && play.Shown("locker2"));
         play.Do("press SpeakFalse", "click tv01");
-        Assert.False(play.Items.gameflag[1] || play.Shown("locker2"));
+        Assert.False(play.host.items.gameflag[1] || play.Shown("locker2"));
         Assert.True(play.Shown("famicom") && play.Shown("locker"));
     }
 
@@ -80,9 +80,9 @@ public class Stage07Tests
     public void TheGymOutfitBreaksTheMirrorForTheOtherEnding()
     {
         Play play = new Play("scene Stage_07", "press SpeakFalse", "set equipitem 0 false", "set equipitem 2 true", "click mir_col2", "wait 3.9");
-        Assert.False(play.Items.gameflag[5]);
+        Assert.False(play.host.items.gameflag[5]);
         play.Do("wait 1.6");
-        Assert.True(play.Items.gameflag[5] && play.Shown("speak_end2"));
+        Assert.True(play.host.items.gameflag[5] && play.Shown("speak_end2"));
         play.Do("press END2", "wait 2");
         Assert.Equal(1, StageSaveFlag.stage07end);
         Assert.Equal(0, StageSaveFlag.stage08);
@@ -109,16 +109,16 @@ public class Stage08Tests
     public void TheCassetteOpensTheLastDoorAndTheExitClears()
     {
         Play play = new Play("scene Stage_08", "press SpeakFalse", "click obj_box");
-        Assert.True(play.Items.item[7]);
+        Assert.True(play.host.items.item[7]);
         play.Do("press SpeakFalse", "click tv01");
         Assert.Contains("違和感", play.Text());
         play.Do("press SpeakFalse", "click software02");
-        Assert.True(play.Items.gameflag[0]);
+        Assert.True(play.host.items.gameflag[0]);
         play.Do("press SpeakFalse", "click tv01");
         play.Do(Play.Times(6, "press speaknext"));
-        Assert.False(play.Items.gameflag[1]);
+        Assert.False(play.host.items.gameflag[1]);
         play.Do("press speaknext");
-        Assert.True(play.Items.gameflag[1] && play.Shown("locker2"));
+        Assert.True(play.host.items.gameflag[1] && play.Shown("locker2"));
         Assert.False(play.Shown("door"));
         play.Do("press SpeakFalse", "enter chara_miko", "wait 2");
         play.Cleared(StageSaveFlag.stage09);
@@ -144,7 +144,7 @@ public class Stage08aTests
         play.Do(Play.Times(12, "press speaknext"));
         Assert.True(play.Shown("face_col"));
         play.Do(Play.Times(10, "press speaknext2"));
-        Assert.True(play.Items.gameflag[1]);
+        Assert.True(play.host.items.gameflag[1]);
         play.Do("press SpeakFalse", "click bord_stu");
         Assert.True(play.Shown("speak_end"));
         play.Do("press END", "wait 2");
@@ -157,7 +157,7 @@ public class Stage08aTests
         Play play = new Play("scene Stage_08a", "press SpeakFalse", "click chara_homare");
         play.Do(Play.Times(16, "press speaknext"));
         Assert.Contains("頭どついたろか", play.Text());
-        Assert.False(play.Items.gameflag[1]);
+        Assert.False(play.host.items.gameflag[1]);
         play.Do("press SpeakFalse", "click bord_stu");
         Assert.Contains("真っ白なホワイトボード", play.Text());
         play.Do("press SpeakFalse", "click chara_homare");

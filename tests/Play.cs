@@ -46,11 +46,6 @@ public class Play
         Assert.Equal("stageselect", host.level);
     }
 
-    public Game_item Items
-    {
-        get { return host.items; }
-    }
-
     /// <summary>
     /// Whether the touch stick of the scene still moves the player.
     /// </summary>

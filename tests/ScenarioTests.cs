@@ -45,16 +45,16 @@ public class ScenarioTests
         Assert.Equal("stageselect", play.host.level);
     }
 
-    [Fact]
-    public void ATwoFingerTapDoesNotAdvance()
+    [Theory]
+    [InlineData("ED_01")]
+    [InlineData("ED_03")]
+    [InlineData("OP")]
+    public void ATwoFingerTapDoesNotAdvance(string scene)
     {
-        foreach (string scene in new[] { "ED_01", "ED_03", "OP" })
-        {
-            Play play = new Play("scene " + scene, "touches 2", "press speaknext");
-            Assert.Equal(new[] { "> press speaknext" }, play.Do("press speaknext"));
-            play.Do("touches 0", "press speaknext");
-            Assert.Contains("speaktext text", string.Join("\n", play.Do("press speaknext")));
-        }
+        Play play = new Play("scene " + scene, "touches 2", "press speaknext");
+        Assert.Equal(new[] { "> press speaknext" }, play.Do("press speaknext"));
+        play.Do("touches 0", "press speaknext");
+        Assert.Contains("speaktext text", string.Join("\n", play.Do("press speaknext")));
     }
 
     [Theory]

@@ -63,7 +63,7 @@ public class Stage01Tests
     {
         Play play = new Play("scene Stage_01", "press SpeakFalse", "click obj_box");
         Assert.Contains("巫女服を手に入れた！", play.Text());
-        Assert.True(play.Items.item[0]);
+        Assert.True(play.host.items.item[0]);
         play.Do("press SpeakFalse");
         Assert.Equal(new[] { "> click obj_box" }, play.Do("click obj_box"));
         Assert.False(play.Shown("clickstop"));
@@ -85,11 +85,11 @@ public class Stage01Tests
         for (int talk = 0; talk < 3; talk++)
         {
             play.Do("click chara_taromaru", "press SpeakFalse");
-            Assert.Equal(Enumerable.Range(0, 6).Select(i => i == talk), play.Items.gameflag);
+            Assert.Equal(Enumerable.Range(0, 6).Select(i => i == talk), play.host.items.gameflag);
         }
         Assert.Equal(0, StageSaveFlag.stage02A);
         play.Do("click chara_taromaru");
-        Assert.True(play.Items.gameflag[3]);
+        Assert.True(play.host.items.gameflag[3]);
         Assert.Equal(1, StageSaveFlag.stage02A);
         Assert.True(play.Shown("anotheropen"));
         play.Do("wait 3");
@@ -104,18 +104,18 @@ public class Stage04Tests
     {
         Play play = new Play("scene Stage_04", "press SpeakFalse", "click chara_taromaru");
         play.Do(Play.Times(9, "press speaknext"));
-        Assert.True(play.Items.gameflag[0]);
+        Assert.True(play.host.items.gameflag[0]);
         play.Do("press SpeakFalse", "set equipitem 0 false", "set equipitem 1 true", "click chara_homare");
         play.Do(Play.Times(9, "press speaknext2"));
         play.Do("wait 0.5");
-        Assert.True(play.Items.item[3] && play.Items.gameflag[1]);
+        Assert.True(play.host.items.item[3] && play.host.items.gameflag[1]);
         Assert.Equal("(58.7, 0, 2.1)", play.host.Find("chara_homare").transform.position.ToString());
         play.Do("press SpeakFalse", "click window_pas");
-        Assert.True(play.Items.gameflag[2]);
+        Assert.True(play.host.items.gameflag[2]);
         play.Do("press SpeakFalse", "click obj_kyatatu");
         play.Do(Play.Times(5, "press speaknext4"));
         play.Do("wait 0.5");
-        Assert.True(play.Items.gameflag[3]);
+        Assert.True(play.host.items.gameflag[3]);
         Assert.True(play.Shown("chara_homare2") && !play.Shown("chara_homare"));
         play.Do("press SpeakFalse", "click obj_kyatatu2");
         play.Do(Play.Times(5, "press speaknext3"));
@@ -153,7 +153,7 @@ public class Stage04aTests
             play.Do("wait 0.5", "press SpeakFalse");
             Assert.False(play.Shown(mess[2]));
         }
-        Assert.True(play.Shown("paper") && play.Items.gameflag[5]);
+        Assert.True(play.Shown("paper") && play.host.items.gameflag[5]);
         play.Do("enter chara_miwa", "wait 1.1");
         Assert.Contains("何か部屋に変化が起きた", play.Text());
         play.Do("press SpeakFalse", "click END");
@@ -170,14 +170,15 @@ public class Stage05Tests
     {
         Play play = new Play("scene Stage_05", "add Wardopen", "press SpeakFalse", "stay chara_miko");
         Assert.Equal("dark_print01", play.host.Get<UISprite>("picturesprite_item").spriteName);
-        Assert.True(play.Items.gameflag[4]);
+        Assert.True(play.host.items.gameflag[4]);
         play.Do("exit chara_miko", "click point");
-        Assert.True(play.Items.gameflag[2]);
+        Assert.True(play.host.items.gameflag[2]);
         play.Do("press SpeakFalse", "click obj_locker", "wait 3.1");
         Assert.Equal("(77.5, 0, -0.7)", play.host.Find("mainchara").transform.position.ToString());
         play.Do("press speaknext", "press speaknext");
-        Assert.True(play.Items.item[4]);
-        play.Do(Play.Times(7, "press speaknext"));
+        Assert.True(play.host.items.item[4]);
+        // The switch lights the room: the scene's dark, hidden by nothing before, is told hidden.
+        Assert.Contains("  dark hidden", play.Do(Play.Times(7, "press speaknext")));
         play.Do("wait 2");
         play.Cleared(StageSaveFlag.stage06);
     }
@@ -198,12 +199,15 @@ public class Stage05Tests
     [Fact]
     public void TaromaruInTheCostumeStepsThroughHisLines()
     {
-        Play play = new Play("scene Stage_05", "press SpeakFalse", "set equipitem 0 false", "set equipitem 4 true", "click chara_taromaru");
+        Play play = new Play("scene Stage_05", "add Wardopen", "press SpeakFalse", "set equipitem 0 false", "set equipitem 4 true", "click chara_taromaru");
         Assert.Contains("蛍光塗料", play.Text());
-        Assert.True(play.Items.gameflag[0]);
+        Assert.True(play.host.items.gameflag[0]);
         play.Do("press SpeakFalse", "click chara_taromaru");
         Assert.Contains("出られなくなっちゃう", play.Text());
-        play.Do("press SpeakFalse", "set gameflag 1 true", "click chara_taromaru");
+        // The love letter in the locker that the lab coat reveals sets gameflag 1.
+        play.Do("press SpeakFalse", "set equipitem 4 false", "set equipitem 3 true", "stay chara_miko", "exit chara_miko", "click locker02_cls");
+        Assert.True(play.host.items.gameflag[1]);
+        play.Do("press SpeakFalse", "set equipitem 3 false", "set equipitem 4 true", "click chara_taromaru");
         Assert.Contains("怖い顔", play.Text());
     }
 }

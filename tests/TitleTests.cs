@@ -1,4 +1,5 @@
 using System.Linq;
+using UnityEngine;
 using Xunit;
 
 public class TitleTests
@@ -79,11 +80,11 @@ public class SelectTests
     public void SoundTurnsOffAndBackOn()
     {
         Play play = new Play("scene stageselect", "press SoundONOFF");
-        Assert.True(play.host.Get<UnityEngine.AudioSource>("BGMONOFF").mute);
+        Assert.True(play.host.Get<AudioSource>("BGMONOFF").mute);
         Assert.False(play.Shown("BGMBASE"));
         Assert.Equal("startmenu_06-", play.host.Get<UISprite>("BGMicon_onoff").spriteName);
         Assert.Contains("  BGMONOFF plays", play.Do("press SoundONOFF"));
-        Assert.False(play.host.Get<UnityEngine.AudioSource>("BGMONOFF").mute);
+        Assert.False(play.host.Get<AudioSource>("BGMONOFF").mute);
         Assert.True(play.Shown("BGMBASE"));
         Assert.Equal("startmenu_06", play.host.Get<UISprite>("BGMicon_onoff").spriteName);
     }
