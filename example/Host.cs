@@ -158,7 +158,7 @@ public class Host
                 break;
             case "type":
                 // The text after "type INPUT " as written, up to a comment.
-                string typed = text.Substring(text.IndexOf(words[1], text.IndexOf("type", StringComparison.Ordinal) + 4, StringComparison.Ordinal) + words[1].Length);
+                string typed = text.TrimStart().Substring(words[0].Length).TrimStart().Substring(words[1].Length);
                 Write(words[1], typed.Length > 0 ? typed.Substring(1) : typed);
                 break;
             case "enter":
