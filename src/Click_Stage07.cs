@@ -244,7 +244,7 @@ public class Click_Stage07 : MonoBehaviour
 			}
 			else if(sc.name == "door_mirror")
 			{
-				if(js.equipitem[2] == true)
+				if(js.equipitem[2] == true && js.equipitem[1] == false && js.equipitem[0] == false)
 				{
 					CHARASTOP ();
 					BGMplay(0);
@@ -261,7 +261,7 @@ public class Click_Stage07 : MonoBehaviour
 			}
 			else if(sc.name == "poster02")
 			{
-				if(js.equipitem[1] == true)
+				if(js.equipitem[1] == true && js.equipitem[0] == false && js.equipitem[2] == false)
 				{
 					CHARASTOP();
 					BGMplay(0);
@@ -382,8 +382,7 @@ public class Click_Stage07 : MonoBehaviour
 	
 	public virtual IEnumerator DOOR2()
 	{
-		// Runs only with slot 2 worn and neither slot 1 nor slot 0. Otherwise it ends at once, after
-		// the caller has already called CHARASTOP.
+		// Runs only with slot 2 worn and neither slot 1 nor slot 0, as the caller checks first.
 		if(js.equipitem[2] == true && js.equipitem[1] == false && js.equipitem[0] == false)
 		{
 			door2.SetActive(false);
@@ -415,7 +414,7 @@ public class Click_Stage07 : MonoBehaviour
 			
 			yield return new WaitForSeconds(1.5f);
 			
-			speak.SetActive(false);
+			SpeakFalse();
 		}
 		else
 		{

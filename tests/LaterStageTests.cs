@@ -59,9 +59,9 @@ public class Stage07Tests
     [Fact]
     public void TheMikoOutfitClearsTheSmoke()
     {
-        Play play = new Play("scene Stage_07", "press SpeakFalse", "click poster02");
+        Play play = new Play("scene Stage_07", "press SpeakFalse", "set equipitem 1 true", "click poster02");
         Assert.Contains("アレ", play.Text());
-        play.Do("press SpeakFalse", "set equipitem 0 false", "set equipitem 1 true", "click poster02");
+        play.Do("press SpeakFalse", "set equipitem 0 false", "click poster02");
         Assert.Equal("あっ…煙が消えた", play.Text());
         Assert.False(play.Shown("poison") || play.Shown("poster"));
     }
@@ -69,11 +69,15 @@ public class Stage07Tests
     [Fact]
     public void TheGymOutfitOpensTheMirrorDoor()
     {
-        Play play = new Play("scene Stage_07", "press SpeakFalse", "set equipitem 0 false", "set equipitem 2 true", "click door_mirror");
+        Play play = new Play("scene Stage_07", "press SpeakFalse", "set equipitem 2 true", "click door_mirror");
+        Assert.Contains("木製のドア", play.Text());
+        play.Do("press SpeakFalse", "set equipitem 0 false", "click door_mirror");
         Assert.Equal("やったわ！\nほらほらっ…", play.Text());
         Assert.False(play.Shown("door2"));
         play.Do("wait 0.5");
         Assert.Equal("(75, 0, 10)", play.host.Find("mainchara").transform.position.ToString());
+        play.Do("wait 4.1");
+        Assert.True(play.Stick && !play.Shown("clickstop"));
     }
 
     [Fact]
