@@ -114,7 +114,7 @@ public virtual void Update (){
         {//入力判定（タッチ＆クリック）
             sc = CLICK();
             // Nothing was hit within the ray range, so there is nothing to handle this frame.
-            if (!(bool)sc) return;
+            if (!sc) return;
 			//タッチまたはクリックした
             if (sc.name == "Sel_col")
             {//オブジェクト名が一致

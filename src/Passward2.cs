@@ -45,7 +45,7 @@ public class Passward2 : MonoBehaviour
     {
         // aa must carry a Game_item component. It is looked up once here, and any use of js before
         // Start has run would hit null.
-        js = (Game_item)((Component)aa.GetComponent(typeof(Game_item)));
+        js = (Game_item)aa.GetComponent(typeof(Game_item));
     }
 
     public virtual void PASS()

@@ -39,7 +39,7 @@ public class Passward4 : MonoBehaviour
 
     public virtual void Start()
     {
-        js = (Game_item)((Component)aa.GetComponent(typeof(Game_item)));
+        js = (Game_item)aa.GetComponent(typeof(Game_item));
     }
 
     public virtual void PASS()

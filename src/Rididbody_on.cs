@@ -10,7 +10,7 @@ public class Rididbody_on : MonoBehaviour
 
     public virtual void Start()
     {
-        js = (Game_item)((Component)aa.GetComponent(typeof(Game_item)));
+        js = (Game_item)aa.GetComponent(typeof(Game_item));
     }
 
     /// <summary>

@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using Object = UnityEngine.Object;
 
 [Serializable]
 public class Shine_on : MonoBehaviour
@@ -13,7 +12,7 @@ public class Shine_on : MonoBehaviour
     {
         // Matches the exact GameObject reference in chara, not its name, so a copy with the same
         // name does not trigger.
-        if (((Object)(((Component)other).gameObject)) == ((Object)chara))
+        if (other.gameObject == chara)
         {
             shine.SetActive(true);
         }
@@ -21,7 +20,7 @@ public class Shine_on : MonoBehaviour
 
     public virtual void OnTriggerExit(Collider other)
     {
-        if (((Object)(((Component)other).gameObject)) == ((Object)chara))
+        if (other.gameObject == chara)
         {
             shine.SetActive(false);
         }

@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using Object = UnityEngine.Object;
 
 [Serializable]
 public class Tatamiopen : MonoBehaviour
@@ -17,7 +16,7 @@ public class Tatamiopen : MonoBehaviour
 
     public virtual void Start()
     {
-        js = (Game_item)((Component)aa.GetComponent(typeof(Game_item)));
+        js = (Game_item)aa.GetComponent(typeof(Game_item));
     }
 
     /// <summary>
@@ -26,7 +25,7 @@ public class Tatamiopen : MonoBehaviour
     /// </summary>
     public virtual void OnTriggerStay(Collider other)
     {
-        if (((Object)(((Component)other).gameObject)).name == "chara_miko")
+        if (other.gameObject.name == "chara_miko")
         {
             if (js.equipitem[1])
             {
@@ -44,7 +43,7 @@ public class Tatamiopen : MonoBehaviour
     public virtual void OnTriggerExit(Collider other)
     {
         // Leaving always restores the closed state, whatever is equipped.
-        if (((Object)(((Component)other).gameObject)).name == "chara_miko")
+        if (other.gameObject.name == "chara_miko")
         {
             door.SetActive(true);
             box01.SetActive(false);

@@ -20,7 +20,7 @@ public class Texchange_06a : MonoBehaviour
 
     public virtual void Start()
     {
-        js = (Game_item)((Component)aa.GetComponent(typeof(Game_item)));
+        js = (Game_item)aa.GetComponent(typeof(Game_item));
     }
 
     /// <summary>

@@ -12,7 +12,7 @@ public class Texchange_07 : MonoBehaviour
 
     public virtual void Start()
     {
-        js = (Game_item)((Component)aa.GetComponent(typeof(Game_item)));
+        js = (Game_item)aa.GetComponent(typeof(Game_item));
     }
 
     public virtual void Update()

@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using Object = UnityEngine.Object;
 
 [Serializable]
 public class Wardopen : MonoBehaviour
@@ -15,7 +14,7 @@ public class Wardopen : MonoBehaviour
 
     public virtual void Start()
     {
-        js = (Game_item)((Component)aa.GetComponent(typeof(Game_item)));
+        js = (Game_item)aa.GetComponent(typeof(Game_item));
     }
 
     /// <summary>
@@ -46,7 +45,7 @@ public class Wardopen : MonoBehaviour
 
     public virtual void OnTriggerExit(Collider other)
     {
-        if (((Object)(((Component)other).gameObject)).name == "chara_miko")
+        if (other.gameObject.name == "chara_miko")
         {
             itempic.SetActive(false);
         }

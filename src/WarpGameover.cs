@@ -48,7 +48,7 @@ public class WarpGameover : MonoBehaviour
 
     public virtual void Start()
     {
-        js = (Game_item)((Component)aa.GetComponent(typeof(Game_item)));
+        js = (Game_item)aa.GetComponent(typeof(Game_item));
     }
 
     /// <summary>
@@ -57,7 +57,7 @@ public class WarpGameover : MonoBehaviour
     /// </summary>
     public virtual System.Collections.IEnumerator OnTriggerEnter(Collider other)
     {
-        if (((Object)(((Component)other).gameObject)).name == "chara_miko")
+        if (other.gameObject.name == "chara_miko")
         {
             // Having equipitem[7] equipped makes this trigger do nothing.
             if (!js.equipitem[7])
@@ -72,18 +72,18 @@ public class WarpGameover : MonoBehaviour
                 cicon.SetActive(false);
                 speaktext.text = "う！…なんか…苦しい\nも…もうダメ…";
                 mainchara.animation.CrossFade("chara_miko@down01", 0.3f);
-                yield return new WaitForSeconds((float)2);
+                yield return new WaitForSeconds(2);
                 mainchara.animation.CrossFade("chara_miko@down02", 0.3f);
                 BGMplay(2);
-                yield return new WaitForSeconds((float)2);
-                ef2 = (TweenAlpha)((Component)fadein.GetComponent(typeof(TweenAlpha)));
-                ((UITweener)((object)ef2)).Play(true);
+                yield return new WaitForSeconds(2);
+                ef2 = (TweenAlpha)fadein.GetComponent(typeof(TweenAlpha));
+                ef2.Play(true);
                 fadein.SetActive(true);
-                yield return new WaitForSeconds((float)0.5f);
+                yield return new WaitForSeconds(0.5f);
                 speak.SetActive(false);
                 gameover.SetActive(true);
                 BGMplay(1);
-                yield return new WaitForSeconds((float)3);
+                yield return new WaitForSeconds(3);
                 Application.LoadLevel("stageselect");
             }
         }
@@ -91,12 +91,12 @@ public class WarpGameover : MonoBehaviour
 
     public virtual void CHARASTOP()
     {
-        ((puniCon)((object)(puniCon)((Component)UIcamera.GetComponent(typeof(puniCon))))).enabled = false;
-        ((puniCon)((object)(puniCon)((Component)UIcamera.GetComponent(typeof(puniCon))))).flg = false;
+        ((puniCon)UIcamera.GetComponent(typeof(puniCon))).enabled = false;
+        ((puniCon)UIcamera.GetComponent(typeof(puniCon))).flg = false;
         // The objects held in insObj and insObj2 are destroyed so that no on-screen leftovers of
         // the puniCon control stay visible while input is off.
-        Object.Destroy(((puniCon)((object)(puniCon)((Component)UIcamera.GetComponent(typeof(puniCon))))).insObj);
-        Object.Destroy(((puniCon)((object)(puniCon)((Component)UIcamera.GetComponent(typeof(puniCon))))).insObj2);
+        Object.Destroy(((puniCon)UIcamera.GetComponent(typeof(puniCon))).insObj);
+        Object.Destroy(((puniCon)UIcamera.GetComponent(typeof(puniCon))).insObj2);
         clickstop.SetActive(true);
         giveup_icon.SetActive(false);
         itemselect.SetActive(false);
