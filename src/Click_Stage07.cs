@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
-using Boo.Lang;
 public class Click_Stage07 : MonoBehaviour
 {
 	public AudioClip[] BGM = new AudioClip[6];

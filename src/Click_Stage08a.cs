@@ -1,7 +1,6 @@
 using UnityEngine;
 using System;
 using System.Collections;
-using Boo.Lang.Runtime;
 [System.Serializable]
 public class Click_Stage08a : MonoBehaviour
 {
@@ -270,7 +269,7 @@ public class Click_Stage08a : MonoBehaviour
     {
         // The share text is URL-escaped before it is appended to the query string, since it
         // contains Japanese characters and spaces.
-        Application.OpenURL(((string)(RuntimeServices.op_Addition("http://twitter.com/share?url=http://studio.example/regebu_app.htm&text=", WWW.EscapeURL("現在８面アナザー攻略中！ コスプレ系脱出ゲーム「れげぶ！」")))));
+        Application.OpenURL("http://twitter.com/share?url=http://studio.example/regebu_app.htm&text=" + WWW.EscapeURL("現在８面アナザー攻略中！ コスプレ系脱出ゲーム「れげぶ！」"));
     }
 
     /// <summary>

@@ -1,7 +1,5 @@
 using System;
 using System.Collections;
-using Boo.Lang;
-using Boo.Lang.Runtime;
 using UnityEngine;
 
 [Serializable]
@@ -260,7 +258,7 @@ public class Click_StageED1 : MonoBehaviour
 	{
 		// Only the share text is URL-escaped. The prefix already holds an escaped-safe query, so
 		// the message becomes the text parameter.
-		Application.OpenURL(RuntimeServices.op_Addition("http://twitter.com/share?url=http://game-site.example/regebu_app.htm&text=", WWW.EscapeURL("エンディング２に到達！ コスプレ系脱出ゲーム「れげぶ！」")));
+		Application.OpenURL("http://twitter.com/share?url=http://game-site.example/regebu_app.htm&text=" + WWW.EscapeURL("エンディング２に到達！ コスプレ系脱出ゲーム「れげぶ！」"));
 	}
 
 	public virtual void BGMplay(int BGMno)
