@@ -6,8 +6,6 @@ public class BGMBOX : MonoBehaviour
 {
     public AudioSource audioSource;
 
-    public BGMBOX() {}
-
     public virtual void Start()
     {
         // A soundONOFF of 0 means sound on and 1 means off. Any other value matches neither

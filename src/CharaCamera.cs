@@ -6,8 +6,6 @@ public class CharaCamera : MonoBehaviour
 {
     public GameObject chaPnt;
 
-    public CharaCamera() {}
-
     public virtual void Update()
     {
         // Fixed world-space offset: 3.5 units up and 6.7 back from chaPnt. It is reapplied every

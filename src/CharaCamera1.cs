@@ -6,8 +6,6 @@ public class CharaCamera1 : MonoBehaviour
 {
     public GameObject chaPnt;
 
-    public CharaCamera1() {}
-
     public virtual void Update()
     {
         // Offset of -4.2, 1.7, -6 from chaPnt, reapplied every frame. This gives a view from the

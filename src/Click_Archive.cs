@@ -44,7 +44,6 @@ public class Click_Archive : MonoBehaviour
         // BGM holds three clips. BGMplay only ever uses indexes 0 and 1, and a larger index would
         // throw.
         BGM = new AudioClip[3];
-        stagearea = default(int);
     }
 
     public virtual void Start()

@@ -49,7 +49,6 @@ public class Click_Hint : MonoBehaviour
     {
         // Three clip slots: 0 is played on open or navigation and 1 on Back.
         BGM = new AudioClip[3];
-        stagearea = default(int);
     }
 
     public virtual void Start()

@@ -12,6 +12,8 @@ public class Click_Select : MonoBehaviour
     public AudioSource audioSource;
     public GameObject stagemessage;
     public UILabel stagetext;
+    // stagearea starts at 0, which Select_OK maps to loading "OP". Pressing OK before any stage
+    // has been chosen therefore opens the opening scene.
     public int stagearea;
     public UISprite BGMicon_onoff;
     public AudioSource BGMONOFF;
@@ -50,9 +52,6 @@ public class Click_Select : MonoBehaviour
     public Click_Select()
     {
         BGM = new AudioClip[3];
-        // stagearea starts at 0, which Select_OK maps to loading "OP". Pressing OK before any
-        // stage has been chosen therefore opens the opening scene.
-        stagearea = default(int);
     }
 
     public virtual void Start()
